@@ -1,0 +1,322 @@
+using System;
+using System.Windows.Forms;
+using System.Net;
+using System.Text;
+using System.IO;
+using System.Threading;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace FreeSEO
+{
+    class BingDomain
+    {
+
+        public DataGridView dataGridView1;
+        public DataGridView dataGridViewTP;
+
+        public string keyword;
+        public string url;
+        public int maxResults;
+        public int totalBingResults;
+
+        public bool isUrlFoundBing;
+        public bool isMaxResultsReached;
+        public int bingGridIndex;
+        public int bingGridIndexTP;
+        public int pageBing;
+
+        public void search()
+        {
+            string firstQuery = "";
+            try
+            {
+                Thread.Sleep(500);
+
+                if (totalBingResults == 0)
+                {
+                    firstQuery = "http://www.bing.com/search?q=" + keyword;
+                }
+                else
+                {
+                    if (totalBingResults >= 200)
+                    {
+                        firstQuery = "http://www.bing.com/search?q=" + keyword + "&first=" + (totalBingResults - 1) + "&FORM=PERE4";
+                    }
+                    else
+                    {
+                        firstQuery = "http://www.bing.com/search?q=" + keyword + "&first=" + totalBingResults;
+                    }
+                }
+
+
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(firstQuery);
+
+
+                // Get the response handle,
+
+                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+
+
+
+                // Read received bytes.
+
+                StringBuilder sb = new StringBuilder();
+
+                byte[] buf = new byte[8192];
+
+                Stream resStream = resp.GetResponseStream();
+
+                string tempString = "";
+
+                string finalString = "";
+                string[] array;
+
+                int count = 0;
+                do
+                {
+                    count = resStream.Read(buf, 0, buf.Length);
+
+                    if (count != 0)
+                    {
+
+                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+
+                        sb.Append(tempString);
+                    }
+                }
+                while (count > 0);
+
+
+                finalString = sb.ToString();
+
+                finalString = finalString.Substring(finalString.IndexOf("<div class=\"sb_tlst\">"));
+                finalString = finalString.ToLower();
+
+                array = Regex.Split(finalString, "<div class=\"sb_tlst\">");
+
+                foreach (string s in array)
+                {
+                    if (s.IndexOf("href") != -1)
+                    {
+                        totalBingResults++;
+
+
+                        if (s.IndexOf(url.ToLower()) != -1)
+                        {
+
+                            isUrlFoundBing = true;
+                            break;
+                        }
+
+
+
+
+                    }
+
+                }
+                pageBing += 1;
+
+                if (isUrlFoundBing)
+                {
+
+                    dataGridView1.Rows[bingGridIndex].DefaultCellStyle.BackColor = Color.LightGreen;
+                    dataGridView1.Rows[bingGridIndex].Cells[2].Value = totalBingResults;
+                    dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing;
+                }
+                else
+                {
+                    if (totalBingResults < maxResults)
+                    {
+                        dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing;
+                        search();
+                    }
+                    else
+                    {
+                        isMaxResultsReached = true;
+                        dataGridView1.Rows[bingGridIndex].Cells[2].Value = "Not found";
+                    }
+                }
+
+            }
+
+            catch (Exception ex)
+            {
+                search();
+            }
+            finally
+            {
+
+                if (isUrlFoundBing || isMaxResultsReached)
+                {
+                    string estimation = "";
+                    int estimation1 = 0;
+                    int estimation2 = 0;
+
+
+                    try
+                    {
+                        try
+                        {
+                            estimation1 = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[2].Value);
+                        }
+                        catch
+                        {
+                            estimation1 = 0;
+                        }
+
+                        try
+                        {
+                            estimation2 = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[4].Value);
+                        }
+                        catch
+                        {
+                            estimation2 = 0;
+                        }
+
+                        estimation = estimation1.ToString();
+
+                        if (estimation1 == 0 && estimation2 == 0)
+                        {
+                            estimation = "";
+                        }
+
+                        if (estimation1 > estimation2)
+                        {
+                            estimation = estimation2.ToString();
+                        }
+                        else
+                        {
+                            if (estimation2 > estimation1)
+                            {
+                                estimation = estimation1.ToString();
+                            }
+                        }
+
+                        dataGridView1.Rows[bingGridIndex].Cells[5].Value = estimation;
+                    }
+                    catch (Exception ex)
+                    {
+                        dataGridView1.Rows[bingGridIndex].Cells[5].Value = "";
+                    }
+
+                    string full_filename = url + ".dat";
+
+                    LoggerDomain.WriteLine(full_filename, keyword + "|Bing|" + dataGridView1.Rows[bingGridIndex].Cells[2].Value + "|" + dataGridView1.Rows[bingGridIndex].Cells[6].Value);
+
+                    isUrlFoundBing = false;
+                    isMaxResultsReached = false;
+                }
+            }
+        }
+
+        public void searchTopPosition()
+        {
+
+            try
+            {
+                Thread.Sleep(500);
+
+                string firstQuery = "";
+
+                firstQuery = "http://www.bing.com/search?q=" + keyword;
+
+
+
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(firstQuery);
+
+
+                // Get the response handle,
+
+                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
+
+
+
+                // Read received bytes.
+
+                StringBuilder sb = new StringBuilder();
+
+                byte[] buf = new byte[8192];
+
+                Stream resStream = resp.GetResponseStream();
+
+                string tempString = "";
+
+                string finalString = "";
+                string[] array;
+                string print = null;
+
+                int count = 0;
+                do
+                {
+                    count = resStream.Read(buf, 0, buf.Length);
+
+                    if (count != 0)
+                    {
+
+                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+
+                        sb.Append(tempString);
+                    }
+                }
+                while (count > 0);
+
+                finalString = sb.ToString();
+
+                finalString = finalString.Substring(finalString.IndexOf("<div class=\"sb_tlst\">"));
+                finalString = finalString.ToLower();
+
+                array = Regex.Split(finalString, "<div class=\"sb_tlst\">");
+
+                foreach (string s in array)
+                {
+                    if (s.IndexOf("href") != -1)
+                    {
+                        print = s.Substring(s.IndexOf("href") + 6);
+                        
+                        print = print.Substring(0, print.IndexOf(" "));
+                        print = print.Replace(" ", "").Replace("\"", "");
+
+                        totalBingResults++;
+
+                        DataGridViewTPAddRow();
+                        dataGridViewTP.Rows[bingGridIndexTP].Cells[0].Value = keyword;
+                        dataGridViewTP.Rows[bingGridIndexTP].Cells[1].Value = totalBingResults;
+                        dataGridViewTP.Rows[bingGridIndexTP].Cells[2].Value = print;
+                        dataGridViewTP.Rows[bingGridIndexTP].Cells[3].Value = "Bing";
+
+
+
+                    }
+
+                }
+            }
+
+ 
+
+            catch (Exception ex)
+            {
+                
+
+            }
+        }
+        // Delegate and delegate method to allow adding rows into the dynamic grid
+        delegate void DataGridViewTPAddRowDelegate();
+        private void DataGridViewTPAddRow()
+        {
+            // InvokeRequired required compares the thread ID of the
+            // calling thread to the thread ID of the creating thread.
+            // If these threads are different, it returns true.
+            if (this.dataGridViewTP.InvokeRequired)
+            {
+                DataGridViewTPAddRowDelegate d = new DataGridViewTPAddRowDelegate(DataGridViewTPAddRow);
+                dataGridViewTP.Invoke(d, new object[] { });
+            }
+            else
+            {
+                this.bingGridIndexTP = dataGridViewTP.Rows.Add();
+            }
+        }
+    }
+}

@@ -1,0 +1,251 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Net;
+using System.IO;
+using System.Web;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Threading;
+using System.Drawing;
+
+
+namespace FreeSEO
+{
+    class GoogleDomain
+    {
+
+        public DataGridView dataGridView1;
+        public DataGridView dataGridViewTP;
+        public string keyword;
+        public string url;
+        public int maxResults;
+        public int totalGoogleResults;
+        public bool isUrlFoundGoogle;
+        public bool isMaxResultsReached;
+        public int googleGridIndex;
+        public int googleGridIndexTP;
+        public int pageGoogle;
+
+        private delegate void DataGridViewTPAddRowDelegate();
+
+        public void search()
+        {
+            try
+            {
+
+                Thread.Sleep(500);
+                HttpWebRequest httpWebRequest;
+                if (totalGoogleResults == 0)
+                {
+                    httpWebRequest = (HttpWebRequest)WebRequest.Create("http://www.google.com/search?sclient=psy&hl=en&site=&source=hp&q=" + keyword);
+                }
+                else
+                {
+                    httpWebRequest = (HttpWebRequest)WebRequest.Create("http://www.google.com/search?q=" + keyword + "&start=" + totalGoogleResults);
+                }
+
+                HttpWebResponse response = (HttpWebResponse)httpWebRequest.GetResponse();
+
+                StringBuilder sb = new StringBuilder();
+                byte[] buf = new byte[8192];
+
+                Stream resStream = response.GetResponseStream();
+
+                string content = "";
+
+                string tempString = null;
+                int count = 0;
+
+                do
+                {
+                    count = resStream.Read(buf, 0, buf.Length);
+
+                    if (count != 0)
+                    {
+                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+
+                        sb.Append(tempString);
+                    }
+                }
+                while (count > 0);
+
+                content = sb.ToString();
+
+                content = content.Substring(content.IndexOf("<ol>"));
+                content = content.Substring(0, content.IndexOf("</ol>"));
+                content = content.ToLower();
+
+                string[] split = Regex.Split(content, "<li class=\"g\"><h3 class=\"r\">");
+
+                foreach (string entry in split)
+                {
+                    if (entry.IndexOf("href") != -1)
+                    {
+                        totalGoogleResults++;
+
+                        if (entry.IndexOf(url.ToLower()) != -1)
+                        {
+                            isUrlFoundGoogle = true;
+                            break;
+                        }
+                    }
+                }
+                pageGoogle++;
+                if (isUrlFoundGoogle)
+                {
+                    dataGridView1.Rows[googleGridIndex].DefaultCellStyle.BackColor = Color.LightGreen;
+                    dataGridView1.Rows[googleGridIndex].Cells[2].Value = totalGoogleResults;                   
+                    dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle;
+                }
+                else if (totalGoogleResults < maxResults)
+                {
+                    dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle;
+                    search();
+                }
+                else
+                {
+                    isMaxResultsReached = true;
+                    dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found";      
+                }
+            }
+            catch (Exception)
+            {
+                dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found";              
+            }
+
+            if (isUrlFoundGoogle || isMaxResultsReached)
+            {
+                string position = "";
+                int int_google = 0; int int_yahoo = 0;
+                try
+                {                    
+                    try
+                    {
+                        int_google = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[2].Value);
+                    }
+                    catch
+                    {
+                        int_google = 0;
+                    }
+                    try
+                    {                       
+                        int_yahoo = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[4].Value);
+                    }
+                    catch
+                    {
+                        int_yahoo = 0;
+                    }
+
+                    position = int_google.ToString();
+
+                    if (int_google == 0 && int_yahoo == 0)
+                    {
+                        position = "";
+                    }
+
+                    if (int_google > int_yahoo)
+                    {
+                        position = int_yahoo.ToString();
+                    }
+                    else if (int_yahoo > int_google)
+                    {
+                        position = int_google.ToString();
+                    }
+                    
+                    dataGridView1.Rows[googleGridIndex].Cells[5].Value = position;
+                }
+                catch (Exception)
+                {
+                    dataGridView1.Rows[googleGridIndex].Cells[5].Value = "";
+                }
+
+                LoggerDomain.WriteLine(url + ".dat", keyword + "|" + "Google" + "|" + dataGridView1.Rows[googleGridIndex].Cells[2].Value + "|" + dataGridView1.Rows[googleGridIndex].Cells[6].Value);
+
+                isUrlFoundGoogle = false;
+                isMaxResultsReached = false;
+            } 
+        }
+
+        public void searchTopPosition()
+        {
+            try
+            {
+
+                Thread.Sleep(500);
+
+                HttpWebRequest httpWebRequest;
+
+                httpWebRequest = (HttpWebRequest)WebRequest.Create("http://www.google.com/search?sclient=psy&hl=en&site=&source=hp&q=" + keyword);
+
+                HttpWebResponse response = (HttpWebResponse)httpWebRequest.GetResponse();
+
+                StringBuilder sb = new StringBuilder();
+                byte[] buf = new byte[8192];
+
+                Stream resStream = response.GetResponseStream();
+
+                string content = "";
+
+                string[] split;
+                string affiliateUrl = "";
+                string tempString = null;
+                int count = 0;
+
+                do
+                {
+                    count = resStream.Read(buf, 0, buf.Length);
+
+                    if (count != 0)
+                    {
+                        tempString = Encoding.ASCII.GetString(buf, 0, count);
+
+                        sb.Append(tempString);
+                    }
+                }
+                while (count > 0);
+
+                content = sb.ToString();
+
+                content = content.Substring(content.IndexOf("Search Results")); 
+                content = content.Substring(content.IndexOf("<li"));
+                content = content.Substring(0, content.IndexOf("</ol>"));               
+                content = content.ToLower();
+
+                split = Regex.Split(content, "<li class=g><h3 class=\"r\">");
+
+                foreach (string entry in split)
+                {
+                    if (entry.IndexOf("href") != -1)
+                    {
+                        affiliateUrl = entry.Substring(entry.IndexOf("href") + 6);
+                        affiliateUrl = affiliateUrl.Substring(0, affiliateUrl.IndexOf(" "));
+                        affiliateUrl = affiliateUrl.Replace(" ", "").Replace("\"", "");
+                        totalGoogleResults++;
+                        DataGridViewTPAddRow();
+                        dataGridViewTP.Rows[googleGridIndexTP].Cells[0].Value = keyword;
+                        dataGridViewTP.Rows[googleGridIndexTP].Cells[1].Value = totalGoogleResults;
+                        dataGridViewTP.Rows[googleGridIndexTP].Cells[2].Value = affiliateUrl;
+                        dataGridViewTP.Rows[googleGridIndexTP].Cells[3].Value = "Google";                     
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private void DataGridViewTPAddRow()
+        {
+            if (dataGridViewTP.InvokeRequired)
+            {
+                DataGridViewTPAddRowDelegate msg = new DataGridViewTPAddRowDelegate(DataGridViewTPAddRow);
+                dataGridViewTP.Invoke(msg);
+            }
+            else
+            {
+                googleGridIndexTP = dataGridViewTP.Rows.Add();
+            }
+        }
+    }
+}
