@@ -87,6 +87,7 @@ namespace FreeSEO
                     }
                 }
                 while (count > 0);
+                resp.Close();
 
 
                 finalString = sb.ToString();
@@ -261,6 +262,7 @@ namespace FreeSEO
                     }
                 }
                 while (count > 0);
+                resp.Close();
 
                 finalString = sb.ToString();
 

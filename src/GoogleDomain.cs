@@ -69,6 +69,7 @@ namespace FreeSEO
                     }
                 }
                 while (count > 0);
+                response.Close();
 
                 content = sb.ToString();
 
@@ -204,6 +205,7 @@ namespace FreeSEO
                     }
                 }
                 while (count > 0);
+                response.Close();
 
                 content = sb.ToString();
 
@@ -212,7 +214,7 @@ namespace FreeSEO
                 content = content.Substring(0, content.IndexOf("</ol>"));               
                 content = content.ToLower();
 
-                split = Regex.Split(content, "<li class=g><h3 class=\"r\">");
+                split = Regex.Split(content, "<li class=\"g\"><h3 class=\"r\">");
 
                 foreach (string entry in split)
                 {
