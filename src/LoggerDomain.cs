@@ -14,9 +14,9 @@ namespace FreeSEO
             try
             {
                 // Write the Data to a text file.
-                using (StreamWriter w = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + fullFileName, true))
+                lock (locker)
                 {
-                    lock (locker)
+                    using (StreamWriter w = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + fullFileName, true))
                     {
                         w.WriteLine(dataLine);
                     }

@@ -100,6 +100,67 @@ namespace FreeSEO.Tests
             }
         }
 
+        // Where LoggerDomain keeps the ranking history of a domain.
+        private static string HistoryFile(string domain)
+        {
+            string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + domain + ".dat";
+            File.Delete(path);
+            return path;
+        }
+
+        // Reads the history while the program may be writing to it, sharing the file as its writes need.
+        private static string[] ReadHistory(string path)
+        {
+            using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite)))
+            {
+                return reader.ReadToEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+
+        [Fact]
+        public void SecondCheckShowsTheFirstPositionAsPrevious()
+        {
+            string path = HistoryFile("www.decaf.example");
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                Check(form, "www.decaf.example", "coffee", 20);
+                SearchEngine.WaitFor(() => ReadHistory(path).Length == 2);
+                DataGridView grid = Check(form, "www.decaf.example", "coffee", 20);
+                SearchEngine.WaitFor(() => ReadHistory(path).Length == 4);
+
+                for (int i = 2; i < 4; i++)
+                {
+                    Assert.Equal(13, grid.Rows[i].Cells[2].Value);
+                    Assert.Equal("13", grid.Rows[i].Cells[4].Value);
+                    Assert.Equal("13", grid.Rows[i].Cells[5].Value);
+                }
+                string[] lines = ReadHistory(path);
+                Assert.Equal("coffee|Google|13|" + grid.Rows[0].Cells[6].Value, lines.First(line => line.StartsWith("coffee|Google")));
+                Assert.Equal("coffee|Bing|13|" + grid.Rows[3].Cells[6].Value, lines.Last(line => line.StartsWith("coffee|Bing")));
+            }
+        }
+
+        [Fact]
+        public void CheckKeepsALongHistoryShortAndReadsItsLastMatchingLine()
+        {
+            string path = HistoryFile("www.decaf.example");
+            // 500 lines, Google on even lines and Bing on odd ones; the last four are of another keyword.
+            File.WriteAllLines(path, Enumerable.Range(0, 500).Select(i => (i < 496 ? "coffee" : "tea") + (i % 2 == 0 ? "|Google|" : "|Bing|") + i + "|then"));
+            using (Form1 form = new Form1())
+            {
+                form.Show();
+                DataGridView grid = Check(form, "www.decaf.example", "coffee", 20);
+                SearchEngine.WaitFor(() => ReadHistory(path).Length == 102);
+
+                Assert.Equal("494", grid.Rows[0].Cells[4].Value);
+                Assert.Equal("495", grid.Rows[1].Cells[4].Value);
+                string[] lines = ReadHistory(path);
+                Assert.Equal("coffee|Google|400|then", lines[0]);
+                Assert.Equal("tea|Bing|499|then", lines[99]);
+            }
+        }
+
         [Fact]
         public void TopPositionsListsEachEnginesResultsInOrder()
         {
