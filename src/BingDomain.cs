@@ -122,21 +122,21 @@ namespace FreeSEO
                 if (isUrlFoundBing)
                 {
 
-                    dataGridView1.Rows[bingGridIndex].DefaultCellStyle.BackColor = Color.LightGreen;
-                    dataGridView1.Rows[bingGridIndex].Cells[2].Value = totalBingResults;
-                    dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing;
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].DefaultCellStyle.BackColor = Color.LightGreen; });
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[2].Value = totalBingResults; });
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing; });
                 }
                 else
                 {
                     if (totalBingResults < maxResults)
                     {
-                        dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing;
+                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[3].Value = pageBing; });
                         search();
                     }
                     else
                     {
                         isMaxResultsReached = true;
-                        dataGridView1.Rows[bingGridIndex].Cells[2].Value = "Not found";
+                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[2].Value = "Not found"; });
                     }
                 }
 
@@ -195,11 +195,11 @@ namespace FreeSEO
                             }
                         }
 
-                        dataGridView1.Rows[bingGridIndex].Cells[5].Value = estimation;
+                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[5].Value = estimation; });
                     }
                     catch (Exception ex)
                     {
-                        dataGridView1.Rows[bingGridIndex].Cells[5].Value = "";
+                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[5].Value = ""; });
                     }
 
                     string full_filename = url + ".dat";
@@ -283,10 +283,10 @@ namespace FreeSEO
                         totalBingResults++;
 
                         DataGridViewTPAddRow();
-                        dataGridViewTP.Rows[bingGridIndexTP].Cells[0].Value = keyword;
-                        dataGridViewTP.Rows[bingGridIndexTP].Cells[1].Value = totalBingResults;
-                        dataGridViewTP.Rows[bingGridIndexTP].Cells[2].Value = print;
-                        dataGridViewTP.Rows[bingGridIndexTP].Cells[3].Value = "Bing";
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[0].Value = keyword; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[1].Value = totalBingResults; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[2].Value = print; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[3].Value = "Bing"; });
 
 
 

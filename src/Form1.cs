@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -11,12 +10,6 @@ namespace FreeSEO
         public Form1()
         {
             InitializeComponent();
-
-            // GoogleDomain and BingDomain write into the grids from their own threads: under Mono two
-            // threads invalidating one back buffer at once corrupt it, so the grids draw without one.
-            PropertyInfo doubleBuffered = typeof(Control).GetProperty("DoubleBuffered", BindingFlags.NonPublic | BindingFlags.Instance);
-            doubleBuffered.SetValue(dataGridView1, false, null);
-            doubleBuffered.SetValue(dataGridViewTP, false, null);
         }
 
         private void buttonCheck_Click(object sender, EventArgs e)

@@ -95,24 +95,24 @@ namespace FreeSEO
                 pageGoogle++;
                 if (isUrlFoundGoogle)
                 {
-                    dataGridView1.Rows[googleGridIndex].DefaultCellStyle.BackColor = Color.LightGreen;
-                    dataGridView1.Rows[googleGridIndex].Cells[2].Value = totalGoogleResults;                   
-                    dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle;
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].DefaultCellStyle.BackColor = Color.LightGreen; });
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[2].Value = totalGoogleResults; });
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle; });
                 }
                 else if (totalGoogleResults < maxResults)
                 {
-                    dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle;
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[3].Value = pageGoogle; });
                     search();
                 }
                 else
                 {
                     isMaxResultsReached = true;
-                    dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found";      
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found"; });
                 }
             }
             catch (Exception)
             {
-                dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found";              
+                dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[2].Value = "Not found"; });
             }
 
             if (isUrlFoundGoogle || isMaxResultsReached)
@@ -154,11 +154,11 @@ namespace FreeSEO
                         position = int_google.ToString();
                     }
                     
-                    dataGridView1.Rows[googleGridIndex].Cells[5].Value = position;
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[5].Value = position; });
                 }
                 catch (Exception)
                 {
-                    dataGridView1.Rows[googleGridIndex].Cells[5].Value = "";
+                    dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[5].Value = ""; });
                 }
 
                 LoggerDomain.WriteLine(url + ".dat", keyword + "|" + "Google" + "|" + dataGridView1.Rows[googleGridIndex].Cells[2].Value + "|" + dataGridView1.Rows[googleGridIndex].Cells[6].Value);
@@ -225,10 +225,10 @@ namespace FreeSEO
                         affiliateUrl = affiliateUrl.Replace(" ", "").Replace("\"", "");
                         totalGoogleResults++;
                         DataGridViewTPAddRow();
-                        dataGridViewTP.Rows[googleGridIndexTP].Cells[0].Value = keyword;
-                        dataGridViewTP.Rows[googleGridIndexTP].Cells[1].Value = totalGoogleResults;
-                        dataGridViewTP.Rows[googleGridIndexTP].Cells[2].Value = affiliateUrl;
-                        dataGridViewTP.Rows[googleGridIndexTP].Cells[3].Value = "Google";                     
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[0].Value = keyword; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[1].Value = totalGoogleResults; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[2].Value = affiliateUrl; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[3].Value = "Google"; });
                     }
                 }
             }

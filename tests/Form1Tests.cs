@@ -67,7 +67,7 @@ namespace FreeSEO.Tests
             Find<NumericUpDown>(form, "numericUpDownMaxResults").Value = maxResults;
             Find<Button>(form, "buttonCheck").PerformClick();
             DataGridView grid = Find<DataGridView>(form, "dataGridView1");
-            SearchEngine.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().All(row => "Not found".Equals(row.Cells[2].Value) || row.Cells[5].Value != null));
+            SearchEngine.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().All(row => row.Cells[5].Value != null));
             return grid;
         }
 
@@ -77,7 +77,7 @@ namespace FreeSEO.Tests
             using (Form1 form = new Form1())
             {
                 form.Show();
-                DataGridView grid = Check(form, "homebarista.example", "coffee\r\n\r\ngarden", 20);
+                DataGridView grid = Check(form, "www.frenchpress.example", "coffee\r\n\r\ngarden", 12);
 
                 Assert.Equal(4, grid.Rows.Count);
                 for (int i = 0; i < 4; i++)
@@ -87,7 +87,7 @@ namespace FreeSEO.Tests
                     Assert.Equal(i % 2 == 0 ? "Google" : "Bing", row.Cells[1].Value);
                     if (i < 2)
                     {
-                        Assert.Equal(14, row.Cells[2].Value);
+                        Assert.Equal(12, row.Cells[2].Value);
                         Assert.Equal(2, row.Cells[3].Value);
                         Assert.Equal(Color.LightGreen, row.DefaultCellStyle.BackColor);
                     }
