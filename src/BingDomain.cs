@@ -144,7 +144,7 @@ namespace FreeSEO
 
             catch (Exception ex)
             {
-                search();
+                dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[2].Value = "Not found"; });
             }
             finally
             {
@@ -183,7 +183,7 @@ namespace FreeSEO
                             estimation = "";
                         }
 
-                        if (estimation1 > estimation2)
+                        if (estimation2 != 0 && (estimation1 > estimation2 || estimation1 == 0))
                         {
                             estimation = estimation2.ToString();
                         }

@@ -145,7 +145,7 @@ namespace FreeSEO
                         position = "";
                     }
 
-                    if (int_google > int_yahoo)
+                    if (int_yahoo != 0 && (int_google > int_yahoo || int_google == 0))
                     {
                         position = int_yahoo.ToString();
                     }

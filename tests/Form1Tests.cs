@@ -89,6 +89,7 @@ namespace FreeSEO.Tests
                     {
                         Assert.Equal(12, row.Cells[2].Value);
                         Assert.Equal(2, row.Cells[3].Value);
+                        Assert.Equal("12", row.Cells[5].Value);
                         Assert.Equal(Color.LightGreen, row.DefaultCellStyle.BackColor);
                     }
                     else
@@ -97,6 +98,11 @@ namespace FreeSEO.Tests
                         Assert.NotEqual(Color.LightGreen, row.DefaultCellStyle.BackColor);
                     }
                 }
+
+                // A keyword that nothing matches: Bing's page has no results to read.
+                Find<TextBox>(form, "textBoxKeywords").Text = "zzzz";
+                Find<Button>(form, "buttonCheck").PerformClick();
+                SearchEngine.WaitFor(() => "Not found".Equals(grid.Rows[5].Cells[2].Value));
             }
         }
 
@@ -150,11 +156,13 @@ namespace FreeSEO.Tests
             using (Form1 form = new Form1())
             {
                 form.Show();
-                DataGridView grid = Check(form, "www.decaf.example", "coffee", 20);
+                DataGridView grid = Check(form, "www.decaf.example", "coffee", 10);
                 SearchEngine.WaitFor(() => ReadHistory(path).Length == 102);
 
                 Assert.Equal("494", grid.Rows[0].Cells[4].Value);
                 Assert.Equal("495", grid.Rows[1].Cells[4].Value);
+                Assert.Equal("494", grid.Rows[0].Cells[5].Value);
+                Assert.Equal("495", grid.Rows[1].Cells[5].Value);
                 string[] lines = ReadHistory(path);
                 Assert.Equal("coffee|Google|400|then", lines[0]);
                 Assert.Equal("tea|Bing|499|then", lines[99]);
