@@ -151,51 +151,51 @@ namespace FreeSEO
 
                 if (isUrlFoundBing || isMaxResultsReached)
                 {
-                    string estimation = "";
-                    int estimation1 = 0;
-                    int estimation2 = 0;
+                    string position = "";
+                    int currentPosition = 0;
+                    int previousPosition = 0;
 
 
                     try
                     {
                         try
                         {
-                            estimation1 = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[2].Value);
+                            currentPosition = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[2].Value);
                         }
                         catch
                         {
-                            estimation1 = 0;
+                            currentPosition = 0;
                         }
 
                         try
                         {
-                            estimation2 = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[4].Value);
+                            previousPosition = Convert.ToInt16(dataGridView1.Rows[bingGridIndex].Cells[4].Value);
                         }
                         catch
                         {
-                            estimation2 = 0;
+                            previousPosition = 0;
                         }
 
-                        estimation = estimation1.ToString();
+                        position = currentPosition.ToString();
 
-                        if (estimation1 == 0 && estimation2 == 0)
+                        if (currentPosition == 0 && previousPosition == 0)
                         {
-                            estimation = "";
+                            position = "";
                         }
 
-                        if (estimation2 != 0 && (estimation1 > estimation2 || estimation1 == 0))
+                        if (previousPosition != 0 && (currentPosition > previousPosition || currentPosition == 0))
                         {
-                            estimation = estimation2.ToString();
+                            position = previousPosition.ToString();
                         }
                         else
                         {
-                            if (estimation2 > estimation1)
+                            if (previousPosition > currentPosition)
                             {
-                                estimation = estimation1.ToString();
+                                position = currentPosition.ToString();
                             }
                         }
 
-                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[5].Value = estimation; });
+                        dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[5].Value = position; });
                     }
                     catch (Exception ex)
                     {

@@ -118,40 +118,40 @@ namespace FreeSEO
             if (isUrlFoundGoogle || isMaxResultsReached)
             {
                 string position = "";
-                int int_google = 0; int int_yahoo = 0;
+                int currentPosition = 0; int previousPosition = 0;
                 try
                 {                    
                     try
                     {
-                        int_google = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[2].Value);
+                        currentPosition = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[2].Value);
                     }
                     catch
                     {
-                        int_google = 0;
+                        currentPosition = 0;
                     }
                     try
                     {                       
-                        int_yahoo = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[4].Value);
+                        previousPosition = Convert.ToInt16(dataGridView1.Rows[googleGridIndex].Cells[4].Value);
                     }
                     catch
                     {
-                        int_yahoo = 0;
+                        previousPosition = 0;
                     }
 
-                    position = int_google.ToString();
+                    position = currentPosition.ToString();
 
-                    if (int_google == 0 && int_yahoo == 0)
+                    if (currentPosition == 0 && previousPosition == 0)
                     {
                         position = "";
                     }
 
-                    if (int_yahoo != 0 && (int_google > int_yahoo || int_google == 0))
+                    if (previousPosition != 0 && (currentPosition > previousPosition || currentPosition == 0))
                     {
-                        position = int_yahoo.ToString();
+                        position = previousPosition.ToString();
                     }
-                    else if (int_yahoo > int_google)
+                    else if (previousPosition > currentPosition)
                     {
-                        position = int_google.ToString();
+                        position = currentPosition.ToString();
                     }
                     
                     dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[googleGridIndex].Cells[5].Value = position; });
