@@ -246,7 +246,7 @@ namespace FreeSEO
 
                 string finalString = "";
                 string[] array;
-                string print = null;
+                string resultUrl = null;
 
                 int count = 0;
                 do
@@ -275,17 +275,17 @@ namespace FreeSEO
                 {
                     if (s.IndexOf("href") != -1)
                     {
-                        print = s.Substring(s.IndexOf("href") + 6);
+                        resultUrl = s.Substring(s.IndexOf("href") + 6);
                         
-                        print = print.Substring(0, print.IndexOf(" "));
-                        print = print.Replace(" ", "").Replace("\"", "");
+                        resultUrl = resultUrl.Substring(0, resultUrl.IndexOf(" "));
+                        resultUrl = resultUrl.Replace(" ", "").Replace("\"", "");
 
                         totalBingResults++;
 
                         DataGridViewTPAddRow();
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[0].Value = keyword; });
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[1].Value = totalBingResults; });
-                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[2].Value = print; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[2].Value = resultUrl; });
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[bingGridIndexTP].Cells[3].Value = "Bing"; });
 
 

@@ -189,7 +189,7 @@ namespace FreeSEO
                 string content = "";
 
                 string[] split;
-                string affiliateUrl = "";
+                string resultUrl = "";
                 string tempString = null;
                 int count = 0;
 
@@ -220,14 +220,14 @@ namespace FreeSEO
                 {
                     if (entry.IndexOf("href") != -1)
                     {
-                        affiliateUrl = entry.Substring(entry.IndexOf("href") + 6);
-                        affiliateUrl = affiliateUrl.Substring(0, affiliateUrl.IndexOf(" "));
-                        affiliateUrl = affiliateUrl.Replace(" ", "").Replace("\"", "");
+                        resultUrl = entry.Substring(entry.IndexOf("href") + 6);
+                        resultUrl = resultUrl.Substring(0, resultUrl.IndexOf(" "));
+                        resultUrl = resultUrl.Replace(" ", "").Replace("\"", "");
                         totalGoogleResults++;
                         DataGridViewTPAddRow();
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[0].Value = keyword; });
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[1].Value = totalGoogleResults; });
-                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[2].Value = affiliateUrl; });
+                        dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[2].Value = resultUrl; });
                         dataGridViewTP.Invoke((MethodInvoker)delegate { dataGridViewTP.Rows[googleGridIndexTP].Cells[3].Value = "Google"; });
                     }
                 }
