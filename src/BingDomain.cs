@@ -68,8 +68,6 @@ namespace FreeSEO
 
                 Stream resStream = resp.GetResponseStream();
 
-                string tempString = "";
-
                 string finalString = "";
                 string[] array;
 
@@ -81,9 +79,7 @@ namespace FreeSEO
                     if (count != 0)
                     {
 
-                        tempString = Encoding.ASCII.GetString(buf, 0, count);
-
-                        sb.Append(tempString);
+                        sb.Append(Encoding.ASCII.GetString(buf, 0, count));
                     }
                 }
                 while (count > 0);
@@ -202,9 +198,7 @@ namespace FreeSEO
                         dataGridView1.Invoke((MethodInvoker)delegate { dataGridView1.Rows[bingGridIndex].Cells[5].Value = ""; });
                     }
 
-                    string full_filename = url + ".dat";
-
-                    LoggerDomain.WriteLine(full_filename, keyword + "|Bing|" + dataGridView1.Rows[bingGridIndex].Cells[2].Value + "|" + dataGridView1.Rows[bingGridIndex].Cells[6].Value);
+                    LoggerDomain.WriteLine(url + ".dat", keyword + "|Bing|" + dataGridView1.Rows[bingGridIndex].Cells[2].Value + "|" + dataGridView1.Rows[bingGridIndex].Cells[6].Value);
 
                     isUrlFoundBing = false;
                     isMaxResultsReached = false;
@@ -242,8 +236,6 @@ namespace FreeSEO
 
                 Stream resStream = resp.GetResponseStream();
 
-                string tempString = "";
-
                 string finalString = "";
                 string[] array;
                 string resultUrl = null;
@@ -256,9 +248,7 @@ namespace FreeSEO
                     if (count != 0)
                     {
 
-                        tempString = Encoding.ASCII.GetString(buf, 0, count);
-
-                        sb.Append(tempString);
+                        sb.Append(Encoding.ASCII.GetString(buf, 0, count));
                     }
                 }
                 while (count > 0);

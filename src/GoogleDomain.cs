@@ -54,7 +54,6 @@ namespace FreeSEO
 
                 string content = "";
 
-                string tempString = null;
                 int count = 0;
 
                 do
@@ -63,9 +62,7 @@ namespace FreeSEO
 
                     if (count != 0)
                     {
-                        tempString = Encoding.ASCII.GetString(buf, 0, count);
-
-                        sb.Append(tempString);
+                        sb.Append(Encoding.ASCII.GetString(buf, 0, count));
                     }
                 }
                 while (count > 0);
@@ -190,7 +187,6 @@ namespace FreeSEO
 
                 string[] split;
                 string resultUrl = "";
-                string tempString = null;
                 int count = 0;
 
                 do
@@ -199,9 +195,7 @@ namespace FreeSEO
 
                     if (count != 0)
                     {
-                        tempString = Encoding.ASCII.GetString(buf, 0, count);
-
-                        sb.Append(tempString);
+                        sb.Append(Encoding.ASCII.GetString(buf, 0, count));
                     }
                 }
                 while (count > 0);
